@@ -1,0 +1,20 @@
+namespace BassGuitarHero
+{
+  /// <summary>
+  /// This area is used for tracking text movememment.
+  /// </summary>
+  internal struct Vector2D
+  {
+    /// <summary>
+    /// Mutable struct: assignment copies it, so editing a copy leaves the original unchanged.
+    /// </summary>
+    public double X;
+    public double Y;
+
+    public Vector2D(double x, double y)
+    {
+      this.X = x;
+      this.Y = y;
+    }
+  }
+}
