@@ -145,6 +145,10 @@ namespace BassGuitarHero
     {
       //Required for Windows Form Designer support
       InitializeComponent();
+      // The VGA device shows this 96 DPI design full screen at 192 DPI. Scale it where the
+      // runtime has not (Mono does not scale by DPI).
+      StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+      Scale(new SizeF(192F / CurrentAutoScaleDimensions.Width, 192F / CurrentAutoScaleDimensions.Height));
       LoadHighScores();
     }
 

@@ -41,6 +41,10 @@ namespace BassGuitarHero
 		public frmMain()
 		{
 			InitializeComponent();
+			// The VGA device shows this 96 DPI design full screen at 192 DPI. Scale it where the
+			// runtime has not (Mono does not scale by DPI).
+			StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			Scale(new SizeF(192F / CurrentAutoScaleDimensions.Width, 192F / CurrentAutoScaleDimensions.Height));
 			// InitializeComponent enables the timer. It stays off until Load has a file and has
 			// started playback.
 			timer1.Enabled = false;
