@@ -129,7 +129,7 @@ namespace BassGuitarHero
     public bool showName { get => _showName; set => _showName = value; }
 
     // Get the current running application path
-    public string CurrentApplicationPath { get => @Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase); }
+    public string CurrentApplicationPath { get => @Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
 
     System.ComponentModel.IContainer components = null;
     
@@ -171,8 +171,6 @@ namespace BassGuitarHero
         showName = false;
 
         this.DialogResult = System.Windows.Forms.DialogResult.Abort;
-        // close and return
-        this.Close();
       }
       this.Refresh();
     }

@@ -227,7 +227,7 @@ namespace BassGuitarHero
 				// The buffer is rebuilt only when the client size changes, so it is reused across
 				// paints.
 				myBackBuffer = new Bitmap(ClientSize.Width, ClientSize.Height,
-								System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+								System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 				myBackBufferGraphics = Graphics.FromImage(myBackBuffer);
 			}
 		}
@@ -401,7 +401,7 @@ namespace BassGuitarHero
 			}
 
 			// A ball past MaxY is hidden, and unless it was hit, a point is taken.
-			if (myEBall.Position.Y > myEBall.MaxY)
+			if (myEBall.Visible && myEBall.Position.Y > myEBall.MaxY)
 			{
 				myEBall.Visible = false;
 				if (!myEBall.Scored)
@@ -409,7 +409,7 @@ namespace BassGuitarHero
 					MyScore -= 1;
 				}
 			}
-			if (myABall.Position.Y > myABall.MaxY)
+			if (myABall.Visible && myABall.Position.Y > myABall.MaxY)
 			{
 				myABall.Visible = false;
 				if (!myABall.Scored)
@@ -417,7 +417,7 @@ namespace BassGuitarHero
 					MyScore -= 1;
 				}
 			}
-			if (myDBall.Position.Y > myDBall.MaxY)
+			if (myDBall.Visible && myDBall.Position.Y > myDBall.MaxY)
 			{
 				myDBall.Visible = false;
 				if (!myDBall.Scored)
@@ -425,7 +425,7 @@ namespace BassGuitarHero
 					MyScore -= 1;
 				}
 			}
-			if (myGBall.Position.Y > myGBall.MaxY)
+			if (myGBall.Visible && myGBall.Position.Y > myGBall.MaxY)
 			{
 				myGBall.Visible = false;
 				if (!myGBall.Scored)
