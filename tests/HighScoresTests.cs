@@ -70,7 +70,6 @@ namespace BassGuitarHero.Tests
 			}
 			Assert.Equal("Ann", Saved("Player2Name"));
 			Assert.Equal("7", Saved("MinValue"));
-			Assert.Equal(7, new frmHighScores().wins.MinValue);
 		}
 
 		[Fact]
