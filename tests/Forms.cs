@@ -15,13 +15,10 @@ namespace BassGuitarHero.Tests
 	/// </summary>
 	internal static class Forms
 	{
-		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
 		public static T Field<T>(object form, string name) =>
 			(T)form.GetType().GetField(name, Private).GetValue(form);
-
-		public static void Set(object form, string name, object value) =>
-			form.GetType().GetField(name, Private).SetValue(form, value);
 
 		public static object Call(object form, string name, params object[] args) =>
 			form.GetType().GetMethod(name, Private).Invoke(form, args);
@@ -31,7 +28,7 @@ namespace BassGuitarHero.Tests
 		/// <summary>
 		/// On another thread, waits for an open form that matches, then runs answer on its own thread.
 		/// </summary>
-		public static Thread Answer(Func<Form, bool> match, Action<Form> answer)
+		public static void Answer(Func<Form, bool> match, Action<Form> answer)
 		{
 			var thread = new Thread(() =>
 			{
@@ -48,7 +45,6 @@ namespace BassGuitarHero.Tests
 			});
 			thread.IsBackground = true;
 			thread.Start();
-			return thread;
 		}
 	}
 }
