@@ -187,6 +187,9 @@ namespace BassGuitarHero
 				e.Graphics.DrawString(sVersion, myFontAltSmall, new SolidBrush(Color.White), 0, 195);
 				e.Graphics.DrawString("http://www.game-maker.example", myFontAltSmall, new SolidBrush(Color.White), 0, 123);
 			}
+			myFont.Dispose();
+			myFontAlt.Dispose();
+			myFontAltSmall.Dispose();
 		}
 	}
 }

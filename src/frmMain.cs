@@ -263,6 +263,7 @@ namespace BassGuitarHero
 			SolidBrush myBrush = new SolidBrush(System.Drawing.Color.Blue);
 			Font myFont = new Font(FontFamily.GenericSansSerif, 10,
 					FontStyle.Bold);
+			Pen blackPen = new Pen(Color.Black, 2);
 
 			// calculate time since last OnPaint in seconds
 			int now = Environment.TickCount;
@@ -272,6 +273,9 @@ namespace BassGuitarHero
 			// clear backbuffer
 			myBackBufferGraphics.Clear(SystemColors.Window);
 
+			// The previous paint's bitmap is released before the next one is made.
+			if (bitmap != null)
+				bitmap.Dispose();
 			bitmap = new Bitmap(ClientSize.Width, ClientSize.Height);
 			Graphics graphic = Graphics.FromImage(bitmap);
 
@@ -288,7 +292,7 @@ namespace BassGuitarHero
 				myBackBufferGraphics.FillEllipse(myEBall.Color,
 					(int)Math.Round(myEBall.Position.X),
 					(int)Math.Round(myEBall.Position.Y), 20, 20);
-				myBackBufferGraphics.DrawEllipse(new Pen(Color.Black, 2),
+				myBackBufferGraphics.DrawEllipse(blackPen,
 					(int)Math.Round(myEBall.Position.X),
 					(int)Math.Round(myEBall.Position.Y), 20, 20);
 			}
@@ -297,7 +301,7 @@ namespace BassGuitarHero
 				myBackBufferGraphics.FillEllipse(myABall.Color,
 					(int)Math.Round(myABall.Position.X),
 					(int)Math.Round(myABall.Position.Y), 20, 20);
-				myBackBufferGraphics.DrawEllipse(new Pen(Color.Black, 2),
+				myBackBufferGraphics.DrawEllipse(blackPen,
 					(int)Math.Round(myABall.Position.X),
 					(int)Math.Round(myABall.Position.Y), 20, 20);
 			}
@@ -306,7 +310,7 @@ namespace BassGuitarHero
 				myBackBufferGraphics.FillEllipse(myDBall.Color,
 					(int)Math.Round(myDBall.Position.X),
 					(int)Math.Round(myDBall.Position.Y), 20, 20);
-				myBackBufferGraphics.DrawEllipse(new Pen(Color.Black, 2),
+				myBackBufferGraphics.DrawEllipse(blackPen,
 					(int)Math.Round(myDBall.Position.X),
 					(int)Math.Round(myDBall.Position.Y), 20, 20);
 			}
@@ -315,7 +319,7 @@ namespace BassGuitarHero
 				myBackBufferGraphics.FillEllipse(myGBall.Color,
 					(int)Math.Round(myGBall.Position.X),
 					(int)Math.Round(myGBall.Position.Y), 20, 20);
-				myBackBufferGraphics.DrawEllipse(new Pen(Color.Black, 2),
+				myBackBufferGraphics.DrawEllipse(blackPen,
 					(int)Math.Round(myGBall.Position.X),
 					(int)Math.Round(myGBall.Position.Y), 20, 20);
 			}
@@ -324,6 +328,11 @@ namespace BassGuitarHero
 
 			e.Graphics.DrawImage(myBackBuffer, 0, 0);
 			myLastPaint = now;
+			graphic.Dispose();
+			blueBrush.Dispose();
+			myBrush.Dispose();
+			myFont.Dispose();
+			blackPen.Dispose();
 		}
 		//***********************************************
 		private void GameTic()
@@ -448,7 +457,7 @@ namespace BassGuitarHero
 		{
 			// The hit window is Y above 428 (MaxY 438 minus Radius 10). Falling 13.6 per tick from
 			// 105, only tick 24 (Y 431.4) lands in it, and tick 25 (Y 445) hides the ball.
-			if (myEBall.Position.Y > myEBall.MaxY - myEBall.Radius)
+			if (myEBall.Visible && myEBall.Position.Y > myEBall.MaxY - myEBall.Radius)
 			{
 				// Setting Scored keeps the bottom-edge check in GameTic from taking a point for
 				// this ball.
@@ -468,7 +477,7 @@ namespace BassGuitarHero
 
 		private void btnA_Click(object sender, EventArgs e)
 		{
-			if (myABall.Position.Y > myABall.MaxY - myABall.Radius)
+			if (myABall.Visible && myABall.Position.Y > myABall.MaxY - myABall.Radius)
 			{
 				myABall.Scored = true;
 				sndHit.Play();
@@ -483,7 +492,7 @@ namespace BassGuitarHero
 		//***********************************************
 		private void btnD_Click(object sender, EventArgs e)
 		{
-			if (myDBall.Position.Y > myDBall.MaxY - myDBall.Radius)
+			if (myDBall.Visible && myDBall.Position.Y > myDBall.MaxY - myDBall.Radius)
 			{
 				myDBall.Scored = true;
 				MyScore += 4;
@@ -498,7 +507,7 @@ namespace BassGuitarHero
 		//***********************************************
 		private void btnG_Click(object sender, EventArgs e)
 		{
-			if (myGBall.Position.Y > myGBall.MaxY - myGBall.Radius)
+			if (myGBall.Visible && myGBall.Position.Y > myGBall.MaxY - myGBall.Radius)
 			{
 				myGBall.Scored = true;
 				MyScore += 4;
@@ -518,14 +527,19 @@ namespace BassGuitarHero
 		//***********************************************
 		private void frmMain_Closed(object sender, System.EventArgs e)
 		{
+			// Closing the game form ends the song, so the playback thread ends with it and shows no
+			// score.
+			bExit = true;
+			if (soundPlayer != null)
+				soundPlayer.Stop();
 		}
 		//***********************************************
 		private void menuItem1_Click(object sender, System.EventArgs e)
 		{
-			// The timer stops first so no further misses are counted. Stop ends playback, and the
-			// game form closes after the score is shown.
+			// The timer stops first so no further misses are counted. bExit is set before Stop ends
+			// playback, so the woken playback thread leaves the score to this handler, and the game
+			// form closes after the score is shown.
 			timer1.Enabled = false;
-			soundPlayer.Stop();
 			UpdateTextDeletegate textUpdate = new UpdateTextDeletegate
 				(
 				delegate ()
@@ -538,6 +552,8 @@ namespace BassGuitarHero
 
 			if (!bExit)
 			{
+				bExit = true;
+				soundPlayer.Stop();
 				this.Invoke(textUpdate);
 				frmHighScores myScore = new frmHighScores(MyScore);
 				myScore.ShowDialog();

@@ -172,6 +172,7 @@ namespace BassGuitarHero
 				frmMain game = new frmMain();
 				// ShowDialog keeps the menu blocked until the game form closes.
 				game.ShowDialog();
+				game.Dispose();
 			}
 			else
 				MessageBox.Show("Your PocketPC must have the VGA resolution to play","VGA Required");
@@ -183,6 +184,7 @@ namespace BassGuitarHero
 			// Built without a score, unlike the end of a game, which passes the final score.
 			frmHighScores myScores = new frmHighScores();
 			myScores.ShowDialog();
+			myScores.Dispose();
 		}
 
 		//***********************************************
@@ -198,6 +200,7 @@ namespace BassGuitarHero
 		{
 			frmAbout myAbout = new frmAbout();
 			myAbout.ShowDialog();
+			myAbout.Dispose();
 		}
 
 		//***********************************************

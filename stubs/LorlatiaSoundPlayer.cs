@@ -15,12 +15,11 @@ namespace BassGuitarHero
 		public string SoundLocation { get; set; }
 
 		/// <summary>
-		/// Blocks until the sound is over. A stopped sound, or a missing or unreadable file, throws.
+		/// Blocks until the sound is over or stopped. A missing or unreadable file throws.
 		/// </summary>
 		public void Play()
 		{
-			if (stopped.WaitOne(Duration(SoundLocation)))
-				throw new OperationCanceledException("The sound was stopped.");
+			stopped.WaitOne(Duration(SoundLocation));
 		}
 
 		/// <summary>

@@ -75,6 +75,12 @@ namespace BassGuitarHero.Tests
 
 				Ball e = Lane("E");
 				Assert.Equal(Color.Red.ToArgb(), screen.GetPixel((int)e.Position.X + 10, (int)e.Position.Y + 10).ToArgb());
+
+				// Each paint releases the bitmap of the one before.
+				Bitmap before = Forms.Field<Bitmap>(game, "bitmap");
+				using (Graphics graphics = Graphics.FromImage(screen))
+					Forms.Call(game, "OnPaint", new PaintEventArgs(graphics, game.ClientRectangle));
+				Assert.Throws<ArgumentException>(() => before.Width);
 			}
 		}
 
@@ -101,6 +107,12 @@ namespace BassGuitarHero.Tests
 			Tick(24);
 			Forms.Click(game, "btnE_Click");
 			Assert.Equal(4, game.MyScore);
+
+			// Past the bottom, the hidden ball can no longer be hit.
+			Tick(1);
+			game.MyScore = 4;
+			Forms.Click(game, "btnE_Click");
+			Assert.Equal(3, game.MyScore);
 		}
 
 		[Fact]
@@ -174,6 +186,19 @@ namespace BassGuitarHero.Tests
 			Assert.True(play.Join(5000), "the song did not stop");
 			Assert.Equal(1, dialogs);
 			Assert.True(game.IsDisposed);
+		}
+
+		[Fact]
+		public void ClosingTheGameEndsTheSong()
+		{
+			game.soundPlayer = new LorlatiaSoundPlayer { SoundLocation = Song(30) };
+			_ = game.Handle;
+			var play = new Thread(() => Forms.Call(game, "GO"));
+			play.Start();
+
+			game.Close();
+
+			Assert.True(play.Join(5000), "the song played on");
 		}
 	}
 }
