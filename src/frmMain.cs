@@ -280,8 +280,9 @@ namespace BassGuitarHero
 			Graphics graphic = Graphics.FromImage(bitmap);
 
 			// The background is drawn first so the balls land on top. A missing resource makes
-			// GetObject return null and DrawImage throw.
-			myBackBufferGraphics.DrawImage((Bitmap)resourceManager.GetObject("PPCVGABass"), 0, 0);
+			// GetObject return null and DrawImage throw. GetObject makes a new bitmap each time.
+			using (Bitmap background = (Bitmap)resourceManager.GetObject("PPCVGABass"))
+				myBackBufferGraphics.DrawImage(background, 0, 0);
 
 			// draw the balls
 
