@@ -57,13 +57,10 @@ namespace BassGuitarHero
 			System.Reflection.Assembly myAssembly = this.GetType().Assembly;
 			// Manifest names are qualified by the default namespace. A renamed file or namespace
 			// gives a null stream.
-			Stream stream2 = myAssembly.GetManifestResourceStream
-				("BassGuitarHero.HIT.wav");
-			Stream stream3 = myAssembly.GetManifestResourceStream
-				("BassGuitarHero.Miss.wav");
-
-			sndHit = new SoundPlayer(stream2);
-			sndMiss = new SoundPlayer(stream3);
+			sndHit = new SoundPlayer(myAssembly.GetManifestResourceStream
+				("BassGuitarHero.HIT.wav"));
+			sndMiss = new SoundPlayer(myAssembly.GetManifestResourceStream
+				("BassGuitarHero.Miss.wav"));
 		}
 		//***********************************************
 		void PlaySync()
@@ -91,7 +88,7 @@ namespace BassGuitarHero
 			{
 				soundPlayer.Play();  // thread blocks until sound is over
 				timer1.Enabled = false;
-				UpdateTextDeletegate textUpdate = new UpdateTextDeletegate
+				UpdateTextDelegate textUpdate = new UpdateTextDelegate
 					(
 					delegate ()
 						{
@@ -106,8 +103,8 @@ namespace BassGuitarHero
 					// Title changes go through Invoke because this code runs on the playback
 					// thread, not the UI thread.
 					this.Invoke(textUpdate);
-					frmHighScores myScore = new frmHighScores(MyScore);
-					myScore.ShowDialog();
+					frmHighScores myScores = new frmHighScores(MyScore);
+					myScores.ShowDialog();
 					// The score is reset after the dialog has taken it, so the next game starts
 					// from zero.
 					MyScore = 0;
@@ -541,7 +538,7 @@ namespace BassGuitarHero
 			// playback, so the woken playback thread leaves the score to this handler, and the game
 			// form closes after the score is shown.
 			timer1.Enabled = false;
-			UpdateTextDeletegate textUpdate = new UpdateTextDeletegate
+			UpdateTextDelegate textUpdate = new UpdateTextDelegate
 				(
 				delegate ()
 					{
@@ -556,15 +553,15 @@ namespace BassGuitarHero
 				bExit = true;
 				soundPlayer.Stop();
 				this.Invoke(textUpdate);
-				frmHighScores myScore = new frmHighScores(MyScore);
-				myScore.ShowDialog();
+				frmHighScores myScores = new frmHighScores(MyScore);
+				myScores.ShowDialog();
 				MyScore = 0;
 			}
 			Close();
 		}
 
 		//***********************************************
-		private delegate void UpdateTextDeletegate();
+		private delegate void UpdateTextDelegate();
 		//***********************************************
 		private void frmMain_Load(object sender, EventArgs e)
 		{
