@@ -18,7 +18,6 @@ namespace BassGuitarHero
 		public LorlatiaSoundPlayer soundPlayer;
 		public System.Media.SoundPlayer sndHit;
 		public System.Media.SoundPlayer sndMiss;
-		private Bitmap bitmap;
 		private MainMenu mainMenu1;
 		private MenuItem menuItem1;
 		private Button btnE;
@@ -208,7 +207,6 @@ namespace BassGuitarHero
 		//***********************************************
 		private Bitmap myBackBuffer = null;
 		private Graphics myBackBufferGraphics = null;
-		private int myLastPaint = Environment.TickCount;
 
 		//***********************************************
 		private void PrepareBackBuffer()
@@ -243,12 +241,6 @@ namespace BassGuitarHero
 				myBackBufferGraphics.Dispose();
 				myBackBufferGraphics = null;
 			}
-			// The per-paint bitmap is released together with the back buffer.
-			if (bitmap != null)
-			{
-				bitmap.Dispose();
-				bitmap = null;
-			}
 		}
 		//***********************************************
 		protected override void OnPaint(PaintEventArgs e)
@@ -256,25 +248,12 @@ namespace BassGuitarHero
 			// call base event
 			base.OnPaint(e);
 
-			SolidBrush blueBrush = new SolidBrush(System.Drawing.Color.Blue);
-			SolidBrush myBrush = new SolidBrush(System.Drawing.Color.Blue);
-			Font myFont = new Font(FontFamily.GenericSansSerif, 10,
-					FontStyle.Bold);
 			Pen blackPen = new Pen(Color.Black, 2);
-
-			// calculate time since last OnPaint in seconds
-			int now = Environment.TickCount;
 
 			PrepareBackBuffer();
 
 			// clear backbuffer
 			myBackBufferGraphics.Clear(SystemColors.Window);
-
-			// The previous paint's bitmap is released before the next one is made.
-			if (bitmap != null)
-				bitmap.Dispose();
-			bitmap = new Bitmap(ClientSize.Width, ClientSize.Height);
-			Graphics graphic = Graphics.FromImage(bitmap);
 
 			// The background is drawn first so the balls land on top. A missing resource makes
 			// GetObject return null and DrawImage throw. GetObject makes a new bitmap each time.
@@ -325,11 +304,6 @@ namespace BassGuitarHero
 			// copy back buffer onto screen
 
 			e.Graphics.DrawImage(myBackBuffer, 0, 0);
-			myLastPaint = now;
-			graphic.Dispose();
-			blueBrush.Dispose();
-			myBrush.Dispose();
-			myFont.Dispose();
 			blackPen.Dispose();
 		}
 		//***********************************************
@@ -339,7 +313,6 @@ namespace BassGuitarHero
 			// moves and retires balls.
 			this.Text = string.Format("Score: {0}", MyScore.ToString());
 			Random rnd = new Random();
-			int r = rnd.Next(0, 4);
 
 			switch (rnd.Next(0, 4))
 			{

@@ -75,12 +75,6 @@ namespace BassGuitarHero.Tests
 
 				Ball e = Lane("E");
 				Assert.Equal(Color.Red.ToArgb(), screen.GetPixel((int)e.Position.X + 10, (int)e.Position.Y + 10).ToArgb());
-
-				// Each paint releases the bitmap of the one before.
-				Bitmap before = Forms.Field<Bitmap>(game, "bitmap");
-				using (Graphics graphics = Graphics.FromImage(screen))
-					Forms.Call(game, "OnPaint", new PaintEventArgs(graphics, game.ClientRectangle));
-				Assert.Throws<ArgumentException>(() => before.Width);
 			}
 		}
 
