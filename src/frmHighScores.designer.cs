@@ -13,7 +13,7 @@ namespace BassGuitarHero
     private System.Windows.Forms.MenuItem menuItem1;
     private System.Windows.Forms.ListBox listBox1;
     private System.Windows.Forms.Label label1;
-    private System.Windows.Forms.TextBox txtNane;
+    private System.Windows.Forms.TextBox txtName;
     private System.Windows.Forms.Button btnAdd;
     private System.Windows.Forms.MenuItem menuItem2;
     public Winners wins;
@@ -45,7 +45,7 @@ namespace BassGuitarHero
       this.menuItem2 = new System.Windows.Forms.MenuItem();
       this.listBox1 = new System.Windows.Forms.ListBox();
       this.label1 = new System.Windows.Forms.Label();
-      this.txtNane = new System.Windows.Forms.TextBox();
+      this.txtName = new System.Windows.Forms.TextBox();
       this.btnAdd = new System.Windows.Forms.Button();
       this.SuspendLayout();
       // 
@@ -82,13 +82,13 @@ namespace BassGuitarHero
       this.label1.Size = new System.Drawing.Size(187, 20);
       this.label1.Text = "High Scores:";
       // 
-      // txtNane
+      // txtName
       // 
-      this.txtNane.Location = new System.Drawing.Point(19, 241);
-      this.txtNane.Name = "txtNane";
-      this.txtNane.Size = new System.Drawing.Size(124, 25);
-      this.txtNane.TabIndex = 5;
-      this.txtNane.Visible = false;
+      this.txtName.Location = new System.Drawing.Point(19, 241);
+      this.txtName.Name = "txtName";
+      this.txtName.Size = new System.Drawing.Size(124, 25);
+      this.txtName.TabIndex = 5;
+      this.txtName.Visible = false;
       // 
       // btnAdd
       // 
@@ -108,7 +108,7 @@ namespace BassGuitarHero
       this.BackColor = System.Drawing.Color.Black;
       this.ClientSize = new System.Drawing.Size(240, 268);
       this.Controls.Add(this.btnAdd);
-      this.Controls.Add(this.txtNane);
+      this.Controls.Add(this.txtName);
       this.Controls.Add(this.label1);
       this.Controls.Add(this.listBox1);
       this.Menu = this.mainMenu1;
@@ -129,7 +129,7 @@ namespace BassGuitarHero
     public bool showName { get => _showName; set => _showName = value; }
 
     // Get the current running application path
-    public string CurrentApplicationPath { get => @Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
+    public string CurrentApplicationPath { get => Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location); }
 
     System.ComponentModel.IContainer components = null;
     
@@ -164,7 +164,7 @@ namespace BassGuitarHero
       {
         showName = true;
         btnAdd.Visible = true;
-        txtNane.Visible = true;
+        txtName.Visible = true;
       }
       else
       {
@@ -197,7 +197,7 @@ namespace BassGuitarHero
         {
           if (!bInserted)
           {
-            SavedScoreList.Add(new Scores(txtNane.Text, NewHighScore));
+            SavedScoreList.Add(new Scores(txtName.Text, NewHighScore));
             if (SavedScoreList.Count < 5) SavedScoreList.Add(new Scores(this.myScoreList[iCounter].Name, this.myScoreList[iCounter].Score));
             bInserted = true;
             iCounter++;
@@ -264,7 +264,7 @@ namespace BassGuitarHero
       logNode.InnerText = SavedScoreList[4].Score.ToString();
       xmlDoc.DocumentElement.AppendChild(logNode);
 
-      xmlDoc.Save(@CurrentApplicationPath + @"\HighScores.xml");
+      xmlDoc.Save(CurrentApplicationPath + @"\HighScores.xml");
     }
 
     /// <summary>
@@ -275,7 +275,7 @@ namespace BassGuitarHero
       wins = new Winners();
       var xmlDoc = new XmlDocument();
       xmlDoc.XmlResolver = null;
-      xmlDoc.Load(@CurrentApplicationPath + @"\HighScores.xml");
+      xmlDoc.Load(CurrentApplicationPath + @"\HighScores.xml");
 
       // Get Scores
       // Select the value of the Player1 element.
@@ -292,15 +292,15 @@ namespace BassGuitarHero
 
       // get Names
       nodeReader = xmlDoc.SelectSingleNode("//Player1Name");
-      wins.P1Name = nodeReader.InnerText.ToString();
+      wins.P1Name = nodeReader.InnerText;
       nodeReader = xmlDoc.SelectSingleNode("//Player2Name");
-      wins.P2Name = nodeReader.InnerText.ToString();
+      wins.P2Name = nodeReader.InnerText;
       nodeReader = xmlDoc.SelectSingleNode("//Player3Name");
-      wins.P3Name = nodeReader.InnerText.ToString();
+      wins.P3Name = nodeReader.InnerText;
       nodeReader = xmlDoc.SelectSingleNode("//Player4Name");
-      wins.P4Name = nodeReader.InnerText.ToString();
+      wins.P4Name = nodeReader.InnerText;
       nodeReader = xmlDoc.SelectSingleNode("//Player5Name");
-      wins.P5Name = nodeReader.InnerText.ToString();
+      wins.P5Name = nodeReader.InnerText;
 
       // Get the min value
       nodeReader = xmlDoc.SelectSingleNode("//MinValue");
@@ -348,13 +348,13 @@ namespace BassGuitarHero
         this.Close();
     }
 
-    // Add nane and Score to the list
+    // Add name and Score to the list
     private void btnAdd_Click(object sender, System.EventArgs e)
     {
       this.InsertScore();
       this.ShowHighScores();
-      txtNane.Text = System.String.Empty;
-      txtNane.Visible = false;
+      txtName.Text = System.String.Empty;
+      txtName.Visible = false;
       btnAdd.Visible = false;
       showName = false;
     }
@@ -415,7 +415,7 @@ namespace BassGuitarHero
       logNode.InnerText = "1";
       xmlDoc.DocumentElement.AppendChild(logNode);
 
-      xmlDoc.Save(@CurrentApplicationPath + @"\HighScores.xml");
+      xmlDoc.Save(CurrentApplicationPath + @"\HighScores.xml");
     }
 
     private void frmHighScores_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -423,7 +423,7 @@ namespace BassGuitarHero
       Bitmap bmp = new Bitmap(this.Width, this.Height);
       using (Graphics g2 = Graphics.FromImage(bmp))
       {
-        GradientFill.Fill(g2, (System.Drawing.Rectangle)this.ClientRectangle,
+        GradientFill.Fill(g2, this.ClientRectangle,
                         System.Drawing.Color.Black, System.Drawing.Color.Red,
                         GradientFill.FillDirection.TopToBottom);
       }
@@ -432,8 +432,8 @@ namespace BassGuitarHero
       if(showName)e.Graphics.DrawString("Enter Your Name:", // The string to be drawn.
         new System.Drawing.Font("Arial", 9),               // The font to be used.
         new System.Drawing.SolidBrush(System.Drawing.Color.White),  // Specify the color of the text as white.
-        Convert.ToInt32(19), // The x coordinate where the display area starts.
-        Convert.ToInt32(450)); // The y coordinate where the display area starts.
+        19, // The x coordinate where the display area starts.
+        450); // The y coordinate where the display area starts.
     }
 
   }

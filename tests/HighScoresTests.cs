@@ -62,7 +62,7 @@ namespace BassGuitarHero.Tests
 			{
 				dialog.Show();
 				Assert.True(dialog.showName);
-				Forms.Field<TextBox>(dialog, "txtNane").Text = "Ann";
+				Forms.Field<TextBox>(dialog, "txtName").Text = "Ann";
 				Forms.Click(dialog, "btnAdd_Click");
 
 				Assert.Equal(new[] { "Player1 (10)", "Ann (9)", "Player2 (9)", "Player3 (8)", "Player4 (7)" },
