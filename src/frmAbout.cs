@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 using Microsoft.Win32;
-using System.Windows.Forms;
 
 namespace BassGuitarHero
 {
