@@ -1,7 +1,7 @@
 namespace BassGuitarHero
 {
   /// <summary>
-  /// This area is used for tracking text movememment.
+  /// The position of a ball (see Ball.Position).
   /// </summary>
   internal struct Vector2D
   {
